@@ -1,5 +1,6 @@
-using System;
+using System.Globalization;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using DSconMaker;
 using Xunit;
@@ -64,5 +65,20 @@ public class CommandParamFormTests
         var form = Run("", "追加");
         Assert.Equal(3, form.Controls.Count);
         Assert.Empty(form.Values);
+    }
+
+    [Fact]
+    public void TimeValueUsesADotUnderACommaCulture()
+    {
+        var culture = Thread.CurrentThread.CurrentCulture;
+        Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            Assert.Equal(new[] { "1.5" }, Run("z", "追加", 1.5m).Values);
+        }
+        finally
+        {
+            Thread.CurrentThread.CurrentCulture = culture;
+        }
     }
 }
